@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Ends the run by deleting saved progress, so Continue cannot resume it.
+/// </summary>
+public class GameOver : Action {
+
+    public GameOver() { }
+
+    public override void Execute() {
+        SaveManager.instance.DeleteProgress();
+    }
+}
