@@ -160,7 +160,7 @@ namespace UnityEngine {
                 }
             }
             foreach (Graphic g in Object.FindObjectsOfType<Graphic>()) {
-                g.Fade(seconds);
+                g.Fade();
             }
             Input.down = new KeyCode[0];
             SceneManager.LoadPending();

@@ -6,22 +6,20 @@ namespace UnityEngine.UI {
     public class Graphic : Component {
         public CanvasRenderer canvasRenderer { get; } = new CanvasRenderer();
         public RectTransform rectTransform => (RectTransform)transform;
-        float from, to, duration, elapsed;
+        float from, to, duration;
+        double start;
 
         /// <summary>Moves the alpha linearly over the duration; at once when it is 0 or the object is inactive.</summary>
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) {
             from = canvasRenderer.alpha;
             to = alpha;
             this.duration = gameObject.activeInHierarchy ? duration : 0f;
-            elapsed = 0f;
+            start = Engine.now;
             if (this.duration <= 0f) canvasRenderer.alpha = alpha;
         }
 
-        internal void Fade(float seconds) {
-            if (elapsed < duration) {
-                elapsed += seconds;
-                canvasRenderer.alpha = Mathf.Lerp(from, to, elapsed / duration);
-            }
+        internal void Fade() {
+            if (duration > 0f) canvasRenderer.alpha = Mathf.Lerp(from, to, (float)((Engine.now - start + 1e-6) / duration));
         }
     }
 
