@@ -58,7 +58,7 @@ public static class Scenes {
         sound.musicSource.volume = 0f;
         sound.trackList = new[] { Clip("theme"), Clip("evening"), Clip("rain") };
 
-        Conversation[] talks = Enumerable.Range(0, 4).Select(id => Make<Conversation>("Conversation" + id)).ToArray();
+        Conversation[] talks = Enumerable.Range(0, 5).Select(id => Make<Conversation>("Conversation" + id)).ToArray();
         Make<ConverstationManager>("ConverstationManager").conversations = talks;
         Make<LoadManager>("LoadManager").conversations = talks.Select(talk => talk.gameObject).ToArray();
         PauseMenu pause = Make<PauseMenu>("PauseMenu");
@@ -90,7 +90,7 @@ public static class Scenes {
         Choice choice = Step<Choice>(talks[1]);
         choice.choicedConvercation1 = talks[2];
         choice.choicedConversation2 = talks[3];
-        choice.choicedConversation3 = talks[3];
+        choice.choicedConversation3 = talks[4];
 
         Step<FadeInBlack>(talks[2]);
         Step<SetBackground>(talks[2], false).background = new Sprite { name = "street" };
@@ -106,6 +106,10 @@ public static class Scenes {
         ChangeScene toMenu = Step<ChangeScene>(talks[3], false);
         toMenu.hasDelay = true;
         toMenu.delay = 2f;
+
+        Step<FadeInBlack>(talks[4]);
+        Say(talks[4], "Ren", "Let's study together.");
+        Step<ChangeConversation>(talks[4]).conversation = talks[3].gameObject;
 
         foreach (Conversation talk in talks) {
             talk.id = System.Array.IndexOf(talks, talk);
