@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Security.Policy;
 
 /// <summary>
-/// SoundManager ignores the request if this clip is already assigned.
+/// SoundManager ignores the request if this clip is already playing.
 /// </summary>
 public class PlayMusic : Action {
 

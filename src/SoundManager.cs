@@ -39,8 +39,8 @@ public class SoundManager : MonoBehaviour {
     }
 
     public void PlayMusic(AudioClip clip) {
-        // Asking for the clip already assigned does nothing, so the track is not restarted.
-        if(musicSource.clip == clip) {
+        // Asking for the clip already playing does nothing, so the track is not restarted.
+        if(musicSource.clip == clip && musicSource.isPlaying) {
             return;
         }
         StartCoroutine(FadeIn(clip, 3f));

@@ -204,9 +204,9 @@ public class GameTests {
         Assert.Equal(0.5f, music.volume, 1);
         Play("wait 1.6");
         Assert.False(music.isPlaying);
-        SoundManager.instance.PlayMusic(music.clip);
+        Step<PlayMusic>(0).Execute();
         Play("wait 4.1");
-        Assert.False(music.isPlaying);
+        Assert.True(music.isPlaying);
         Play("wait 290");
         Assert.Contains(music.clip.name, new[] { "evening", "rain" });
     }
