@@ -20,7 +20,7 @@ public class Conversation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         if (Input.GetMouseButtonDown(0) || Input.GetButtonDown("Jump")) {
-            if (!ConverstationManager.instance.IsActionExecuting && executedAction < actions.Length) {
+            if (!ConverstationManager.instance.IsActionExecuting && !ConverstationManager.instance.IsPaused && executedAction < actions.Length) {
                 actions[executedAction++].Execute();
                 // Actions that need no click run right after the clicked one, in the same frame.
                 while (executedAction < actions.Length && !actions[executedAction].needToClick) {

@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// IsActionExecuting is the shared gate: while true, Conversation ignores clicks.
+/// IsActionExecuting and IsPaused are the shared gates: while either is true, Conversation ignores clicks.
 /// </summary>
 public class ConverstationManager : MonoBehaviour {
 
     public static ConverstationManager instance = null;
     public bool IsActionExecuting;
+    public bool IsPaused;
     public Conversation[] conversations;
 
     // Use this for initialization

@@ -11,7 +11,7 @@ public class PauseMenu : MonoBehaviour {
         if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) {
             pausePanel.SetActive(true);
             // Setting the flag makes Conversation ignore clicks while the panel is open.
-            ConverstationManager.instance.IsActionExecuting = true;
+            ConverstationManager.instance.IsPaused = true;
         }
 	}
 
@@ -21,6 +21,6 @@ public class PauseMenu : MonoBehaviour {
 
     public void BackToGame() {
         pausePanel.SetActive(false);
-        ConverstationManager.instance.IsActionExecuting = false;
+        ConverstationManager.instance.IsPaused = false;
     }
 }

@@ -232,8 +232,10 @@ public class GameTests {
         Play("back", "click");
         Assert.False(panel.activeInHierarchy);
         Assert.True(Alpha(UIManager.instance.blackScreen) < 1f);
-        Play("backspace");
+        // Opened during the fade, the panel still holds clicks once the fade is over.
+        Play("backspace", "wait 1", "click");
         Assert.True(panel.activeInHierarchy);
+        Assert.Equal("", UIManager.instance.speakerTextPanel.text);
         Play("menu");
         Assert.Equal(0, Scene);
     }
