@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class GameOver : Action {
 
-    public GameOver() { }
-
     public override void Execute() {
         SaveManager.instance.DeleteProgress();
     }

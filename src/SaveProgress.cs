@@ -7,8 +7,6 @@ public class SaveProgress : Action {
     
     public int conversationNumber;
 
-    public SaveProgress() { }
-
     public override void Execute() {
         SaveManager.instance.SaveProgress(conversationNumber);
     }
