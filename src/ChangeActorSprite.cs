@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Dims an actor, swaps its sprite, then restores full alpha, without waiting for a click.
@@ -22,17 +21,14 @@ public class ChangeActorSprite : Action {
 	}
 
 	void ChangeSprite() {
-		Image temp = ActorManager.instance.getCharacterImageByName (actorName);
-		temp.sprite = actorSprite;
+		ActorManager.instance.getCharacterImageByName (actorName).sprite = actorSprite;
 	}
 
 	void FadeIn() {
-		Image temp = ActorManager.instance.getCharacterImageByName (actorName);
-		temp.CrossFadeAlpha (1f, fadeTime, false);
+		ActorManager.instance.getCharacterImageByName (actorName).CrossFadeAlpha (1f, fadeTime, false);
 	}
 
 	void FadeOut()  {
-		Image temp = ActorManager.instance.getCharacterImageByName (actorName);
-		temp.CrossFadeAlpha (crossFadeValue, fadeTime, false);
+		ActorManager.instance.getCharacterImageByName (actorName).CrossFadeAlpha (crossFadeValue, fadeTime, false);
 	}
 }

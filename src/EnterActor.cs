@@ -14,16 +14,16 @@ public class EnterActor : Action {
 	/// s fade-in.
 	/// </summary>
 	public override void Execute() {
-		Image temp = ActorManager.instance.getCharacterImageByName (Name);
-		temp.CrossFadeAlpha (0f, 0f, false);
-		temp.rectTransform.localPosition = GetRectPosition (position);
-		temp.CrossFadeAlpha (1f, 1f, false);
+		Image actorImage = ActorManager.instance.getCharacterImageByName (Name);
+		actorImage.CrossFadeAlpha (0f, 0f, false);
+		actorImage.rectTransform.localPosition = GetRectPosition (position);
+		actorImage.CrossFadeAlpha (1f, 1f, false);
 
         // This actor is placed 200 units lower in local space than the others.
         if(Name == "Akumi") {
-            Vector3 tempV = temp.rectTransform.localPosition;
-            tempV.y -= 200f;
-            temp.rectTransform.localPosition = tempV;
+            Vector3 localPosition = actorImage.rectTransform.localPosition;
+            localPosition.y -= 200f;
+            actorImage.rectTransform.localPosition = localPosition;
         }
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class ExitActor : Action {
 
@@ -13,7 +12,6 @@ public class ExitActor : Action {
 	/// </summary>
 	public override void Execute() {
         base.Execute();
-        Image temp = ActorManager.instance.getCharacterImageByName(Name);
-		temp.CrossFadeAlpha (0f, 1f, false);
+        ActorManager.instance.getCharacterImageByName(Name).CrossFadeAlpha (0f, 1f, false);
 	}
 }
